@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty.
+/// </summary>
+public class CreditsPanel : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	}
+}
