@@ -47,6 +47,7 @@ public class CameraManagerCustom : CustomUnitySingleton<CameraManagerCustom>
 						// The blend starts from the outgoing camera's pose. The incoming camera
 						// stays inactive until the blend finishes.
 						isAnimating = true;
+						currentCamera = freeCamera.GetComponent<Camera>();
 						
 						animCamera.gameObject.SetActive(true);
 						
@@ -62,6 +63,7 @@ public class CameraManagerCustom : CustomUnitySingleton<CameraManagerCustom>
 						
 						
 						isAnimating = true;
+						currentCamera = lockCamera.GetComponent<Camera>();
 						animCamera.gameObject.SetActive(true);
 						
 						animCamera.transform.position = this.startPosition = freeCamera.position;
@@ -109,7 +111,7 @@ public class CameraManagerCustom : CustomUnitySingleton<CameraManagerCustom>
 				
 				isAnimating = false;
 			
-				// Which camera ends up active depends on currentCamera, not on _type.
+				// currentCamera is the incoming camera, set when the type changed.
 				if (currentCamera.transform == freeCamera) {
 					this.cameraAnimationEnd1();
 				} else {

@@ -138,8 +138,7 @@ public class DataManager : BaseDataManager
 
 	public void setLastLevel()
 	{
-		// Only the highest pack is checked before the outer break, and the search stops at the
-		// highest unlocked level in it.
+		// The search stops at the highest unlocked level of the highest pack that has one.
 		for (int i = maxPacks - 1; i >= 0; --i)
 		{
 			if(isPackActive(i))
@@ -150,10 +149,9 @@ public class DataManager : BaseDataManager
 					{
 						currentPack = i;
 						currentLevel = j;
-						break;
+						return;
 					}
 				}
-				break;
 			}
 		}
 	}

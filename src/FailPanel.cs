@@ -17,7 +17,7 @@ public class FailPanel : MonoBehaviour
     private void OnEnable()
     {
         timeTargetLabel.text = CustomUnitySingletonPersistent<LocalDataManager>.Instance.localizedText("TargetTime", false) + " " +
-                               UtilParking.FormatSeconds(CustomUnitySingleton<GameHud>.Instance.currentLevel.timeLevel[0]);
+                               Utils.FormatSeconds(CustomUnitySingleton<GameHud>.Instance.currentLevel.timeLevel[0]);
         // The index comes from GameHud: 0 for a crash and 1 for time over.
         titleLabel.text = titleStrings[CustomUnitySingleton<GameHud>.Instance.failReasonIndex];
     }
