@@ -127,7 +127,7 @@ void Print(GameObject target)
 	Console.WriteLine($"{target} active={target.activeInHierarchy} position={t.position} forward={t.forward} scale={t.localScale}");
 	foreach (Component component in target.GetComponents<Component>().Where(c => !(c is Transform)))
 	{
-		var fields = component.GetType().GetFields(members).Where(f => IsPlain(f.FieldType) && !f.Name.Contains('<') && !f.DeclaringType.IsAssignableFrom(typeof(MonoBehaviour))).Select(f =>
+		var fields = component.GetType().GetFields(members).Where(f => IsPlain(f.FieldType) && !f.DeclaringType.IsAssignableFrom(typeof(MonoBehaviour))).Select(f =>
 		{
 			object value = f.GetValue(component);
 			return f.Name + "=" + (value is IEnumerable list && !(value is string) ? "[" + string.Join(", ", list.Cast<object>()) + "]" : value);
