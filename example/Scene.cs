@@ -74,10 +74,7 @@ public static class Scene
 		hud.hitContinuePanel = Node("HitContinuePanel", hud.tutorialPanel);
 
 		var container = hud.gameContainer = Node("GameContainer", root);
-		var car = Add<PlayerCar>("Car", container);
-		car.gameObject.AddComponent<Rigidbody>();
-		car.gameObject.AddComponent<AeroplaneController>();
-		car.gameObject.AddComponent<AudioSource>();
+		var car = Node("Car", container, typeof(PlayerCar), typeof(Rigidbody), typeof(AeroplaneController), typeof(AudioSource)).GetComponent<PlayerCar>();
 		car.cars = Nodes("Skin", car.gameObject, 2, typeof(CarSkinElement)).Select(s => s.GetComponent<CarSkinElement>()).ToArray();
 		car.FWheel = Node("FWheel", car.gameObject, typeof(Animation));
 		car.BLWheel = Node("BLWheel", car.gameObject, typeof(Animation));

@@ -33,7 +33,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string persistentDataPath { get; set; } = Directory.GetCurrentDirectory();
-		public static void Quit() { EngineHost.SendAll("OnApplicationQuit"); }
+		public static void Quit() { EngineHost.Quit(); }
 	}
 
 	public static class EngineHost
@@ -103,13 +103,18 @@ namespace UnityEngine
 			if (method != null) method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
-		// Every behaviour when none are given; else those given that are still in play.
-		internal static void SendAll(string name, Behaviour[] behaviours = null)
+		// Only to those still in play, as an earlier one may have turned them off.
+		static void SendAll(string name, Behaviour[] behaviours)
 		{
-			foreach (var behaviour in behaviours ?? Behaviours())
+			foreach (var behaviour in behaviours.Where(b => b.live && b.started))
 			{
-				if (behaviours == null || behaviour.live && behaviour.started) Send(behaviour, name);
+				Send(behaviour, name);
 			}
+		}
+
+		internal static void Quit()
+		{
+			foreach (var behaviour in Behaviours()) Send(behaviour, "OnApplicationQuit");
 		}
 
 		static Behaviour[] Behaviours() { return GameObject.all.SelectMany(g => g.components).OfType<Behaviour>().ToArray(); }
