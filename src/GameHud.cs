@@ -230,9 +230,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
             CustomUnitySingletonPersistent<AnalyticsManager>.Instance.levelEvent("LevelContinueFromLose", finalStars);
             slowMotionSpeed = 1f;
             CustomUnitySingleton<UserInterface>.Instance.setNewBasePanel(hudPanel,null);
-            
+            continueLevelFromFail();
         }, "rewardedVideo");
-        continueLevelFromFail();
     }
 
     /// <summary>

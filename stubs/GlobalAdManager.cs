@@ -1,8 +1,11 @@
-// Stands in for the ad network: every ad is ready, a shown ad is only logged, and a video counts as watched at once.
+// Stands in for the ad network: every ad is ready, a shown ad is only logged, and a video counts as watched at once,
+// unless videoWatched is set to false: then it is skipped, and nothing is called.
 using UnityEngine;
 
 public class GlobalAdManager : PersistentLocalSingleton<GlobalAdManager>
 {
+	public bool videoWatched = true;
+
 	public bool hasInterstitial()
 	{
 		return true;
@@ -31,6 +34,9 @@ public class GlobalAdManager : PersistentLocalSingleton<GlobalAdManager>
 	public void showVideoAds(System.Action onWatched, string placement)
 	{
 		Debug.Log("Ad: video " + placement);
-		onWatched();
+		if (videoWatched)
+		{
+			onWatched();
+		}
 	}
 }

@@ -128,6 +128,11 @@ public class MissionTests
 		Fly("Level1Spot1");
 		hud.levelTime = 7;
 		hud.onPlayerCollision();
+		GlobalAdManager.Instance.videoWatched = false;
+		hud.clickContinueForFree();
+		Assert.Equal((7f, GameHud.ParkingState.Crush), (hud.levelTime, hud.currentState));
+
+		GlobalAdManager.Instance.videoWatched = true;
 		hud.clickContinueForFree();
 		Assert.Equal(0, hud.levelTime);
 		Assert.True(UserInterface.Instance.isPanelActive(hud.hudPanel));
