@@ -20,7 +20,7 @@ public class CompletePanel : MonoBehaviour
         }
         levelLabel.text = "Mission " + (DataManager.Instance.currentLevel + 1);
         timeTargetLabel.text = "Target Time " + Utils.FormatSeconds(CustomUnitySingleton<GameHud>.Instance.currentLevel.timeLevel[0]);
-        timeMissionLabel.text = "Mission Time " + Utils.FormatSeconds((float)CustomUnitySingleton<GameHud>.Instance.levelTime);
+        timeMissionLabel.text = "Mission Time " + Utils.FormatSeconds(CustomUnitySingleton<GameHud>.Instance.levelTime);
         rewardReceived.text = "You won 4000 coins!";
         for (int i = 0; i < tweenStars.Length; i++)
         {

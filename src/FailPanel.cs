@@ -10,10 +10,6 @@ public class FailPanel : MonoBehaviour
 
     private readonly string[] titleStrings = { "You crashed!", "Time over!", "Busted!", "Cargo Dropped!" };
 
-    public FailPanel()
-    {
-    }
-
     private void OnEnable()
     {
         timeTargetLabel.text = CustomUnitySingletonPersistent<LocalDataManager>.Instance.localizedText("TargetTime", false) + " " +

@@ -43,7 +43,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
             {
                 return 3;
             }
-            return (!(levelTime < currentLevel.timeLevel[1])) ? 1 : 2;
+            return levelTime < currentLevel.timeLevel[1] ? 2 : 1;
         }
     }
 
@@ -124,7 +124,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
         for (int i = 0; i < starsObjects.Length; i++)
         {
-            Utils.setVisibleTween(starsObjects[i], i<finalStars ? true : false);
+            Utils.setVisibleTween(starsObjects[i], i < finalStars);
         }
 
         // Leaving the HUD panel pauses the game at speed 0, and coming back resumes it.
