@@ -257,7 +257,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
         }
         else
         {
-            levelTime = ((levelTime >= 10f) ? (levelTime - 10f) : 0f);
+            levelTime = ((levelTime >= BONUS_TIME) ? (levelTime - BONUS_TIME) : 0f);
         }
         // After a crash the spot index steps back one, so the car returns to the previous spot. It
         // stays kinematic until lookAtCheckpoint re-enables physics.
